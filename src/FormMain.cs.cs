@@ -544,7 +544,7 @@ namespace CalneNo
 
 			
 			// Aller sur https://subscribes.free.fr/login/login.pl, fournir login et password, s'authentifier et aller sur https://adsls.free.fr/adminsip_valid.pl
-			string URIPremierAuth = "https://subscribes.free.fr/login/login.pl";
+			string URIPremierAuth = Settings.Default.urlSubscribes + "/login/login.pl";
 			string strLocation = "";
 			
 			try
@@ -575,7 +575,7 @@ namespace CalneNo
 				// The site admin URL reuses the query string from "?id=" to the end of Location; a
 				// login failure that gives no Location or no "?id=" makes this line throw, and the
 				// catch below shows the exception message.
-				string urluniqueid = "https://adsls.free.fr/adminsip_valid.pl"+strLocation.Substring(strLocation.IndexOf("?id="),strLocation.Length-strLocation.IndexOf("?id="));
+				string urluniqueid = Settings.Default.urlAdsls + "/adminsip_valid.pl"+strLocation.Substring(strLocation.IndexOf("?id="),strLocation.Length-strLocation.IndexOf("?id="));
 				StreamReader SR = new StreamReader(WRespPremierAuth.GetResponseStream());
 				SR.ReadToEnd();
 				SR.Close();

@@ -38,7 +38,7 @@ namespace CalneNo
             while (true)
             {
                 if (m_bStopRequested) return;
-                string strLoginUrl = "https://subscribes.free.fr/login/login.pl";
+                string strLoginUrl = Properties.Settings.Default.urlSubscribes + "/login/login.pl";
                 string strLocation = "";
                 try
                 {
@@ -71,7 +71,7 @@ namespace CalneNo
                     int posDeb = strLocation.IndexOf("?id=");
                     // Everything from "?id=" onward is kept as the query. For example, a Location
                     // ending in "?id=12&idt=ab" gives adminsip.pl?id=12&idt=ab.
-                    string strAdminSIP = "https://adsls.free.fr/adminsip.pl" + strLocation.Substring(posDeb, strLocation.Length - posDeb);
+                    string strAdminSIP = Properties.Settings.Default.urlAdsls + "/adminsip.pl" + strLocation.Substring(posDeb, strLocation.Length - posDeb);
                     HttpWebRequest requestGetSipParams = (HttpWebRequest)WebRequest.Create(strAdminSIP);
                     requestGetSipParams.Method = "GET";
                     requestGetSipParams.UserAgent = FormMain.BRAVIDOR_USER_AGENT;
