@@ -469,12 +469,12 @@ namespace CalneNo
 		{
 			// File.Delete does nothing for a file that is absent, so clearing works on a partial
 			// set.
-			File.Delete(FICHIER_REPERTOIRE+"\\"+FICHIER_CPF);
-			File.Delete(FICHIER_REPERTOIRE+"\\"+FICHIER_SETUPXML);
-			File.Delete(FICHIER_REPERTOIRE+"\\"+FICHIER_CERT_PUBLIC);
-			File.Delete(FICHIER_REPERTOIRE+"\\"+FICHIER_CERT_PRIVATE);
-			File.Delete(FICHIER_REPERTOIRE+"\\"+FICHIER_PFX);
-			File.Delete(FICHIER_REPERTOIRE+"\\"+FICHIER_CERT_ROOT);
+			File.Delete(Path.Combine(FICHIER_REPERTOIRE, FICHIER_CPF));
+			File.Delete(Path.Combine(FICHIER_REPERTOIRE, FICHIER_SETUPXML));
+			File.Delete(Path.Combine(FICHIER_REPERTOIRE, FICHIER_CERT_PUBLIC));
+			File.Delete(Path.Combine(FICHIER_REPERTOIRE, FICHIER_CERT_PRIVATE));
+			File.Delete(Path.Combine(FICHIER_REPERTOIRE, FICHIER_PFX));
+			File.Delete(Path.Combine(FICHIER_REPERTOIRE, FICHIER_CERT_ROOT));
 			
 		}
 		

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 
 namespace CalneNo
@@ -70,7 +71,7 @@ namespace CalneNo
                         if (Properties.Settings.Default.versionTel == 0)
                         { 
                             // cas WINCE : utilisation de CertInstaller.exe
-                            if (CopierFichierVersPDA(FormMain.FICHIER_REPERTOIRE + "\\" + FormMain.FICHIER_PFX, FormMain.FICHIER_PFX))
+                            if (CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, FormMain.FICHIER_PFX), FormMain.FICHIER_PFX))
                             {
                                 System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
                                 FreeBox.StartInfo.CreateNoWindow = true;
@@ -85,8 +86,8 @@ namespace CalneNo
                         else
                         {
                             // cas WIN 5 : utilisation de certwm5.exe
-                            CopierFichierVersPDA(FormMain.FICHIER_REPERTOIRE + "\\..\\certwm5.exe", "certwm5.exe");
-                            if (CopierFichierVersPDA(FormMain.FICHIER_REPERTOIRE + "\\" + FormMain.FICHIER_PFX, FormMain.FICHIER_PFX))
+                            CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, "..", "certwm5.exe"), "certwm5.exe");
+                            if (CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, FormMain.FICHIER_PFX), FormMain.FICHIER_PFX))
                             {
                                 System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
                                 FreeBox.StartInfo.CreateNoWindow = true;
@@ -105,7 +106,7 @@ namespace CalneNo
                         if (Properties.Settings.Default.versionTel == 0)
                         {
                             // cas WINCE : utilisation de CertInstaller.exe
-                            if (CopierFichierVersPDA(FormMain.FICHIER_REPERTOIRE + "\\" + FormMain.FICHIER_CERT_ROOT, FormMain.FICHIER_CERT_ROOT))
+                            if (CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, FormMain.FICHIER_CERT_ROOT), FormMain.FICHIER_CERT_ROOT))
                             {
                                 System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
                                 FreeBox.StartInfo.CreateNoWindow = true;
@@ -120,7 +121,7 @@ namespace CalneNo
                         else
                         {
                             // cas WIN 5 : utilisation de CertInst.exe
-                            if (CopierFichierVersPDA(FormMain.FICHIER_REPERTOIRE + "\\" + FormMain.FICHIER_CERT_ROOT, FormMain.FICHIER_CERT_ROOT))
+                            if (CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, FormMain.FICHIER_CERT_ROOT), FormMain.FICHIER_CERT_ROOT))
                             {
                                 System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
                                 FreeBox.StartInfo.CreateNoWindow = true;
@@ -136,7 +137,7 @@ namespace CalneNo
                     if (m_form.GetInstallerVers(1))
                     {
                         SetProgression("Configuration du téléphone", 60);
-                        if (CopierFichierVersPDA(FormMain.FICHIER_REPERTOIRE + "\\" + FormMain.FICHIER_CPF, FormMain.FICHIER_CPF))
+                        if (CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, FormMain.FICHIER_CPF), FormMain.FICHIER_CPF))
                         {
                             System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
                             FreeBox.StartInfo.CreateNoWindow = true;

@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using CalneNo.Properties;
@@ -66,6 +67,60 @@ namespace CalneNo.Tests
 			Assert.True(Attendre(() => Controle<ProgressBar>("progressBar").Value == 99));
 			Assert.True(Controle<Button>("buttonGO").Enabled && Controle<Button>("buttonEffacer").Enabled);
 			Assert.False(Directory.Exists(FormMain.FICHIER_REPERTOIRE));
+		}
+
+		private void CreerFichiers()
+		{
+			Directory.CreateDirectory(FormMain.FICHIER_REPERTOIRE);
+			foreach (string strFichier in m_fichiers)
+				File.WriteAllText(Chemin(strFichier), strFichier);
+		}
+
+		[Theory]
+		[InlineData(0, "CertInstaller.exe")]
+		[InlineData(1, "certwm5.exe")]
+		public void InstallerCopieSurLeTelephone(int nVersionTel, string strInstalleur)
+		{
+			Connecter("0123456789", "motdepasse");
+			Settings.Default.versionTel = nVersionTel;
+			Settings.Default.Save();
+			CreerFichiers();
+			Directory.CreateDirectory(m_strPDA);
+			Ouvrir();
+			Assert.True(Attendre(() => Controle<Button>("buttonCopier").Enabled));
+			Controle<CheckBox>("checkBoxROOT").Checked = true;
+			Controle<CheckBox>("checkBoxCPF").Checked = true;
+			Controle<Button>("buttonCopier").PerformClick();
+			Assert.True(Attendre(() => Controle<ProgressBar>("progressBar").Value == 100));
+			Assert.StartsWith("Terminé !", Controle<TextBox>("textBoxStatus").Text);
+			foreach (string strFichier in new string[] { FormMain.FICHIER_PFX, FormMain.FICHIER_CERT_ROOT, FormMain.FICHIER_CPF })
+				Assert.Equal(strFichier, File.ReadAllText(Path.Combine(m_strPDA, strFichier)));
+			string strLog = File.ReadAllText(Path.Combine(m_strPDA, "rapistart.log"));
+			Assert.Contains(strInstalleur + " ", strLog);
+			Assert.Contains("wceload.exe ", strLog);
+		}
+
+		[Fact]
+		public void InstallerSansTelephoneNeCopieRien()
+		{
+			Connecter("0123456789", "motdepasse");
+			CreerFichiers();
+			Ouvrir();
+			typeof(FormMain).GetMethod("buttonCopier_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_form, new object[] { null, null });
+			Assert.True(Attendre(() => Controle<ProgressBar>("progressBar").Value == 100));
+			Assert.StartsWith("ERREUR ! Vérifiez que le PDA est relié", Controle<TextBox>("textBoxStatus").Text);
+			Assert.False(Directory.Exists(m_strPDA));
+		}
+
+		[Fact]
+		public void EffacerSupprimeLesSixFichiers()
+		{
+			Connecter("0123456789", "motdepasse");
+			CreerFichiers();
+			Ouvrir();
+			Controle<Button>("buttonEffacer").PerformClick();
+			foreach (string strFichier in m_fichiers)
+				Assert.False(File.Exists(Chemin(strFichier)), strFichier);
 		}
 	}
 }
