@@ -50,8 +50,8 @@ namespace CalneNo
                     // be read. A missing header gives null and throws on IndexOf, which leads to a
                     // retry.
                     requestLogin.AllowAutoRedirect = false;
-                    string myvalue = "login=" + m_form.GetNumero() 
-                                      + "&pass=" + m_form.GetPassword() 
+                    string myvalue = "login=" + Uri.EscapeDataString(m_form.GetNumero()) 
+                                      + "&pass=" + Uri.EscapeDataString(m_form.GetPassword()) 
                                       + "&ok=login";
                     // Tout se passe au niveau du protocole HTTP : il faut envoyer les paramètres dans le bon format.
                     byte[] loginBytes = new System.Text.ASCIIEncoding().GetBytes(myvalue);

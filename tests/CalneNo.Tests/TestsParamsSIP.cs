@@ -6,7 +6,7 @@ namespace CalneNo.Tests
 {
 	public class TestsParamsSIP : TestFormMain
 	{
-		private readonly FreeSite m_site = new FreeSite("0123456789", "motdepasse", "0950123456");
+		private readonly FreeSite m_site = new FreeSite("0123456789", "mot&de=passe+%é", "0950123456");
 
 		public TestsParamsSIP()
 		{
@@ -24,7 +24,7 @@ namespace CalneNo.Tests
 		{
 			m_site.m_bActif = true;
 			m_site.m_nMode = 1;
-			Connecter("0123456789", "motdepasse");
+			Connecter("0123456789", "mot&de=passe+%é");
 			Ouvrir();
 			Assert.True(Attendre(() => Controle<Label>("labelTelSIP").Text == "0950123456"));
 			Assert.True(Controle<CheckBox>("checkBoxSIPActive").Checked);
@@ -48,7 +48,7 @@ namespace CalneNo.Tests
 		[Fact]
 		public void LaModificationEstEnvoyeeEtUnMotDePasseRefuseNeChangeRien()
 		{
-			Connecter("0123456789", "motdepasse");
+			Connecter("0123456789", "mot&de=passe+%é");
 			Ouvrir();
 			Assert.True(Attendre(() => Controle<CheckBox>("checkBoxSIPActive").Enabled));
 			Controle<RadioButton>("radioButtonSIPVersSIP").Checked = true;
