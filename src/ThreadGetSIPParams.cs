@@ -94,7 +94,7 @@ namespace CalneNo
                     j = strResponse.IndexOf("oui", i);
                     string strSIP = strResponse.Substring(i, j - i);
                     //findind the nomade for sip device : <input type="Radio" value="1" name="mode" onclick="ouimoi(1)" <#PF_NOMADE=1#>>Sur le Réseau France Telecom</span>
-                    i = strResponse.IndexOf("<input type=\"radio\" value=\"1\" name=\"mode\"");
+                    i = strResponse.IndexOf("<input type=\"radio\" value=\"1\" name=\"mode\"", StringComparison.OrdinalIgnoreCase);
                     j = strResponse.IndexOf("/span>", i);
                     string strNomade = strResponse.Substring(i, j - i);
                     // The order and types must match delegSetParamsSIP's parameters: the number

@@ -106,8 +106,8 @@ namespace FreeStub
 			{
 				Ecrire(response, "<dl><dt>Numéro SIP</dt><dd><span class=\"value red\">" + m_strNumero + "</span></dd></dl>\n"
 				       + "<div class=\"switch\"><span class=\"" + (m_bActif ? "on" : "off") + "\">oui</span><span>non</span></div>\n"
-				       + "<input type=\"radio\" value=\"1\" name=\"mode\"" + (m_nMode == 1 ? " checked" : "") + ">Sur le réseau SIP</span>\n"
-				       + "<input type=\"radio\" value=\"2\" name=\"mode\"" + (m_nMode == 2 ? " checked" : "") + ">Sur la Freebox</span>\n");
+				       + "<input type=\"Radio\" value=\"1\" name=\"mode\"" + (m_nMode == 1 ? " checked" : "") + ">Sur le réseau SIP</span>\n"
+				       + "<input type=\"Radio\" value=\"2\" name=\"mode\"" + (m_nMode == 2 ? " checked" : "") + ">Sur la Freebox</span>\n");
 			}
 			else if (strPage == "/adminsip_valid.pl" && request.HttpMethod == "POST")
 			{
