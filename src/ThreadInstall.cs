@@ -10,8 +10,8 @@ namespace CalneNo
 
         /// <summary>
         /// Copies a desktop file to the device by running cecopy.exe from the current directory,
-        /// with the device path prefixed by "dev:". Returns true in every case; an exception from
-        /// starting the process is only written to the console.
+        /// with the device path prefixed by "dev:". Returns true once cecopy has run; an exception
+        /// from starting the process is written to the console and thrown on to the caller.
         /// </summary>
         public static bool CopierFichierVersPDA(string orig, string dest)
         {
@@ -31,6 +31,7 @@ namespace CalneNo
             catch (Exception e)
             {
                 System.Console.WriteLine(e);
+                throw;
             }
             return true;
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -110,6 +111,33 @@ namespace CalneNo.Tests
 			Assert.True(Attendre(() => Controle<ProgressBar>("progressBar").Value == 100));
 			Assert.StartsWith("ERREUR ! Vérifiez que le PDA est relié", Controle<TextBox>("textBoxStatus").Text);
 			Assert.False(Directory.Exists(m_strPDA));
+		}
+
+		[Fact]
+		public void InstallerSansOutilDeCopieSignaleLErreur()
+		{
+			Connecter("0123456789", "motdepasse");
+			CreerFichiers();
+			Directory.CreateDirectory(m_strPDA);
+			// Only rapistart.exe is on PATH: cecopy.exe cannot be started.
+			string strPath = Environment.GetEnvironmentVariable("PATH");
+			string strOutils = Directory.CreateDirectory("outils").FullName;
+			string strStubs = Array.Find(strPath.Split(Path.PathSeparator), d => File.Exists(Path.Combine(d, "rapistart.exe")));
+			Process.Start("ln", "-s " + Path.Combine(strStubs, "rapistart.exe") + " " + strOutils).WaitForExit();
+			Environment.SetEnvironmentVariable("PATH", strOutils);
+			try
+			{
+				Ouvrir();
+				Assert.True(Attendre(() => Controle<Button>("buttonCopier").Enabled));
+				Controle<Button>("buttonCopier").PerformClick();
+				Assert.True(Attendre(() => Controle<ProgressBar>("progressBar").Value == 100));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", strPath);
+			}
+			Assert.StartsWith("Erreur lors de la copie.", Controle<TextBox>("textBoxStatus").Text);
+			Assert.False(File.Exists(Path.Combine(m_strPDA, "rapistart.log")));
 		}
 
 		[Fact]
