@@ -572,13 +572,13 @@ namespace CalneNo
 				
 				strLocation =  WRespPremierAuth.Headers.Get("Location");
 				
+				StreamReader SR = new StreamReader(WRespPremierAuth.GetResponseStream());
+				SR.ReadToEnd();
+				SR.Close();
 				// The site admin URL reuses the query string from "?id=" to the end of Location; a
 				// login failure that gives no Location or no "?id=" makes this line throw, and the
 				// catch below shows the exception message.
 				string urluniqueid = Settings.Default.urlAdsls + "/adminsip_valid.pl"+strLocation.Substring(strLocation.IndexOf("?id="),strLocation.Length-strLocation.IndexOf("?id="));
-				StreamReader SR = new StreamReader(WRespPremierAuth.GetResponseStream());
-				SR.ReadToEnd();
-				SR.Close();
 				
 				WReqPremierAuth = (HttpWebRequest)WebRequest.Create(urluniqueid);
 				WReqPremierAuth.Method = "POST";
