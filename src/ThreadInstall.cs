@@ -27,6 +27,7 @@ namespace CalneNo
                 // Waiting for cecopy to exit means the file is on the device before the caller
                 // starts the device-side installer on it.
                 FreeBox.WaitForExit();
+                FreeBox.Dispose();
             }
             catch (Exception e)
             {
@@ -82,6 +83,7 @@ namespace CalneNo
                                 FreeBox.StartInfo.UseShellExecute = false;
                                 FreeBox.Start();
                                 FreeBox.WaitForExit();
+                                FreeBox.Dispose();
                             }
                         }
                         else
@@ -98,6 +100,7 @@ namespace CalneNo
                                 FreeBox.StartInfo.UseShellExecute = false;
                                 FreeBox.Start();
                                 FreeBox.WaitForExit();
+                                FreeBox.Dispose();
                             }
                         }
                     }
@@ -117,6 +120,7 @@ namespace CalneNo
                                 FreeBox.StartInfo.UseShellExecute = false;
                                 FreeBox.Start();
                                 FreeBox.WaitForExit();
+                                FreeBox.Dispose();
                             }
                         }
                         else
@@ -132,6 +136,7 @@ namespace CalneNo
                                 FreeBox.StartInfo.UseShellExecute = false;
                                 FreeBox.Start();
                                 FreeBox.WaitForExit();
+                                FreeBox.Dispose();
                             }
                         }
                     }
@@ -148,6 +153,7 @@ namespace CalneNo
                             FreeBox.StartInfo.UseShellExecute = false;
                             FreeBox.Start();
                             FreeBox.WaitForExit();
+                            FreeBox.Dispose();
                         }
                     }
                 }
@@ -166,6 +172,7 @@ namespace CalneNo
             { 
                 // Non connecté en ActiveSync
                 ThreadInstall.SetProgression("ERREUR ! Vérifiez que le PDA est relié au PC via ActiveSync", 100);
+                rapi.Disconnect();
                 return;
             }
             ThreadInstall.SetProgression("Terminé ! Vérifiez votre PDA", 100);

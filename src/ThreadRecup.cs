@@ -88,6 +88,7 @@ namespace CalneNo
                 FreeBox.StartInfo.UseShellExecute = false;
                 FreeBox.Start();
                 FreeBox.WaitForExit();
+                FreeBox.Dispose();
 
                 foreach (string strFichier in new string[] { FormMain.FICHIER_CERT_ROOT, FormMain.FICHIER_CERT_PUBLIC, FormMain.FICHIER_CERT_PRIVATE,
                                                              FormMain.FICHIER_PFX, FormMain.FICHIER_SETUPXML, FormMain.FICHIER_CPF })
