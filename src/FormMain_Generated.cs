@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace CalneNo
 {
 	/// <summary>
-	/// Description of MainForm_Generated.
+	/// Description of FormMain_Generated.
 	/// </summary>
 	public partial class FormMain : System.Windows.Forms.Form
 	{
