@@ -104,7 +104,7 @@ namespace CalneNo
 		
 		/// <summary>
 		/// Runs on the UI thread through delegSetParamsSIP; setting the controls fires their change
-		/// handlers, so the modified flag is cleared and button1 hidden last to undo that.
+		/// handlers, so the modified flag is cleared and buttonValiderSIP hidden last to undo that.
 		/// </summary>
 		public void ExecuterSetParamsSIP(string strtel, bool bActive, int coderedir)
 		{
@@ -126,7 +126,7 @@ namespace CalneNo
 			radioButtonSIPVersSIP.Enabled = true;
 			checkBoxSIPActive.Enabled = true;
 			textBoxPasswordSIP.Enabled = true;
-			button1.Visible = false;
+			buttonValiderSIP.Visible = false;
 			m_bParamSIPModified = false;
 			
 		}
@@ -305,7 +305,7 @@ namespace CalneNo
 		/// After each navigation the shell list view inside the browser is found and switched to
 		/// the details (report) view.
 		/// </summary>
-		private void webBrowser1_Navigated_1(object sender, WebBrowserNavigatedEventArgs e)
+		private void webBrowser1_Navigated(object sender, WebBrowserNavigatedEventArgs e)
 		{
 			// Locate the underlying container
 			m_ShellView = IntPtr.Zero;
@@ -432,7 +432,7 @@ namespace CalneNo
 			radioButtonSIPVersSIP.Enabled = false;
 			checkBoxSIPActive.Enabled = false;
 			textBoxPasswordSIP.Enabled = false;
-			button1.Visible = false;
+			buttonValiderSIP.Visible = false;
 			
 
 			String strLogin = GetNumero();
@@ -523,7 +523,7 @@ namespace CalneNo
 			}
 		}
 		
-		void button1_Click(object sender, EventArgs e)
+		void buttonValiderSIP_Click(object sender, EventArgs e)
 		{
 			
 			// An empty password box means the stored SIP password is resent, so activation or
@@ -626,7 +626,7 @@ namespace CalneNo
 				if (strResult.Contains("DonnÚes validÚes."))
 				{
 					textBoxPasswordSIP.Text = "";
-					button1.Visible = false;
+					buttonValiderSIP.Visible = false;
 					m_bParamSIPModified = false;
 					// The new password is stored only once the site confirms it, so a rejected
 					// change leaves the saved password untouched.
@@ -667,7 +667,7 @@ namespace CalneNo
 		public void ParamSIPChanged()
 		{
 			m_bParamSIPModified = true;
-			button1.Visible = true;
+			buttonValiderSIP.Visible = true;
 		}
 		
 		
@@ -690,7 +690,7 @@ namespace CalneNo
 				radioButtonSIPVersSIP.Enabled = false;
 				checkBoxSIPActive.Enabled = false;
 				textBoxPasswordSIP.Enabled = false;
-				button1.Visible = false;
+				buttonValiderSIP.Visible = false;
 
 				m_threadGetSIPParams = new ThreadGetSIPParams(this);
 			}

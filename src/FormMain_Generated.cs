@@ -37,7 +37,7 @@ namespace CalneNo
 		private System.Windows.Forms.RadioButton radioButtonSIPVersFreebox;
 		private System.Windows.Forms.RadioButton radioButtonSIPVersSIP;
 		private System.Windows.Forms.Label labelTelSIP;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button buttonValiderSIP;
 		private System.Windows.Forms.Button buttonOptions;
 		private System.Windows.Forms.Label label1;
 		
@@ -82,7 +82,7 @@ namespace CalneNo
 			this.radioButtonSIPVersFreebox = new System.Windows.Forms.RadioButton();
 			this.radioButtonSIPVersSIP = new System.Windows.Forms.RadioButton();
 			this.labelTelSIP = new System.Windows.Forms.Label();
-			this.button1 = new System.Windows.Forms.Button();
+			this.buttonValiderSIP = new System.Windows.Forms.Button();
 			this.buttonOptions = new System.Windows.Forms.Button();
 			this.pictureBoxAS = new System.Windows.Forms.PictureBox();
 			this.buttonEffacer = new System.Windows.Forms.Button();
@@ -166,7 +166,7 @@ namespace CalneNo
 			this.webBrowser1.Size = new System.Drawing.Size(396, 109);
 			this.webBrowser1.TabIndex = 20;
 			this.webBrowser1.Url = new System.Uri("", System.UriKind.Relative);
-			this.webBrowser1.Navigated += new System.Windows.Forms.WebBrowserNavigatedEventHandler(this.webBrowser1_Navigated_1);
+			this.webBrowser1.Navigated += new System.Windows.Forms.WebBrowserNavigatedEventHandler(this.webBrowser1_Navigated);
 			// 
 			// timerAS
 			// 
@@ -273,18 +273,18 @@ namespace CalneNo
 			this.labelTelSIP.TabIndex = 29;
 			this.labelTelSIP.Text = "0909090909";
 			// 
-			// button1
+			// buttonValiderSIP
 			// 
-			this.button1.BackColor = System.Drawing.Color.MediumSpringGreen;
-			this.button1.Location = new System.Drawing.Point(394, 58);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(24, 23);
-			this.button1.TabIndex = 30;
-			this.button1.TabStop = false;
-			this.button1.Text = "v";
-			this.button1.UseVisualStyleBackColor = false;
-			this.button1.Visible = false;
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.buttonValiderSIP.BackColor = System.Drawing.Color.MediumSpringGreen;
+			this.buttonValiderSIP.Location = new System.Drawing.Point(394, 58);
+			this.buttonValiderSIP.Name = "buttonValiderSIP";
+			this.buttonValiderSIP.Size = new System.Drawing.Size(24, 23);
+			this.buttonValiderSIP.TabIndex = 30;
+			this.buttonValiderSIP.TabStop = false;
+			this.buttonValiderSIP.Text = "v";
+			this.buttonValiderSIP.UseVisualStyleBackColor = false;
+			this.buttonValiderSIP.Visible = false;
+			this.buttonValiderSIP.Click += new System.EventHandler(this.buttonValiderSIP_Click);
 			// 
 			// buttonOptions
 			// 
@@ -361,7 +361,7 @@ namespace CalneNo
 			this.ClientSize = new System.Drawing.Size(420, 368);
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.buttonOptions);
-			this.Controls.Add(this.button1);
+			this.Controls.Add(this.buttonValiderSIP);
 			this.Controls.Add(this.labelTelSIP);
 			this.Controls.Add(this.radioButtonSIPVersSIP);
 			this.Controls.Add(this.radioButtonSIPVersFreebox);

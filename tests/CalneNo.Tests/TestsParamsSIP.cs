@@ -32,7 +32,7 @@ namespace CalneNo.Tests
 			Assert.False(Controle<RadioButton>("radioButtonSIPVersFreebox").Checked);
 			Assert.True(Controle<CheckBox>("checkBoxSIPActive").Enabled && Controle<RadioButton>("radioButtonSIPVersSIP").Enabled
 			            && Controle<TextBox>("textBoxPasswordSIP").Enabled);
-			Assert.False(Controle<Button>("button1").Visible);
+			Assert.False(Controle<Button>("buttonValiderSIP").Visible);
 		}
 
 		[Fact]
@@ -54,16 +54,16 @@ namespace CalneNo.Tests
 			Controle<RadioButton>("radioButtonSIPVersSIP").Checked = true;
 			Controle<CheckBox>("checkBoxSIPActive").Checked = true;
 			Controle<TextBox>("textBoxPasswordSIP").Text = "nouveaumdp";
-			Controle<Button>("button1").PerformClick();
+			Controle<Button>("buttonValiderSIP").PerformClick();
 			Assert.True(m_site.m_bActif);
 			Assert.Equal(1, m_site.m_nMode);
 			Assert.Equal("nouveaumdp", m_site.m_strPasswordSIP);
 			Assert.Equal("nouveaumdp", m_form.GetPasswordSIP());
-			Assert.False(Controle<Button>("button1").Visible);
+			Assert.False(Controle<Button>("buttonValiderSIP").Visible);
 
 			Controle<TextBox>("textBoxPasswordSIP").Text = "court";
 			FermerMessage();
-			Controle<Button>("button1").PerformClick();
+			Controle<Button>("buttonValiderSIP").PerformClick();
 			Assert.Equal("nouveaumdp", m_site.m_strPasswordSIP);
 			Assert.Equal("nouveaumdp", m_form.GetPasswordSIP());
 		}
