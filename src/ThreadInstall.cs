@@ -17,17 +17,17 @@ namespace CalneNo
         {
             try
             {
-                System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
-                FreeBox.StartInfo.CreateNoWindow = true;
-                FreeBox.StartInfo.FileName = "cecopy.exe";
-                FreeBox.StartInfo.WorkingDirectory = ".";
-                FreeBox.StartInfo.Arguments = orig + " dev:" + dest;
-                FreeBox.StartInfo.UseShellExecute = false;
-                FreeBox.Start();
+                System.Diagnostics.Process processus = new System.Diagnostics.Process();
+                processus.StartInfo.CreateNoWindow = true;
+                processus.StartInfo.FileName = "cecopy.exe";
+                processus.StartInfo.WorkingDirectory = ".";
+                processus.StartInfo.Arguments = orig + " dev:" + dest;
+                processus.StartInfo.UseShellExecute = false;
+                processus.Start();
                 // Waiting for cecopy to exit means the file is on the device before the caller
                 // starts the device-side installer on it.
-                FreeBox.WaitForExit();
-                FreeBox.Dispose();
+                processus.WaitForExit();
+                processus.Dispose();
             }
             catch (Exception e)
             {
@@ -75,15 +75,15 @@ namespace CalneNo
                             // cas WINCE : utilisation de CertInstaller.exe
                             if (CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, FormMain.FICHIER_PFX), FormMain.FICHIER_PFX))
                             {
-                                System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
-                                FreeBox.StartInfo.CreateNoWindow = true;
-                                FreeBox.StartInfo.FileName = "rapistart.exe";
-                                FreeBox.StartInfo.WorkingDirectory = ".";
-                                FreeBox.StartInfo.Arguments = "CertInstaller.exe -p free \\" + FormMain.FICHIER_PFX;
-                                FreeBox.StartInfo.UseShellExecute = false;
-                                FreeBox.Start();
-                                FreeBox.WaitForExit();
-                                FreeBox.Dispose();
+                                System.Diagnostics.Process processus = new System.Diagnostics.Process();
+                                processus.StartInfo.CreateNoWindow = true;
+                                processus.StartInfo.FileName = "rapistart.exe";
+                                processus.StartInfo.WorkingDirectory = ".";
+                                processus.StartInfo.Arguments = "CertInstaller.exe -p free \\" + FormMain.FICHIER_PFX;
+                                processus.StartInfo.UseShellExecute = false;
+                                processus.Start();
+                                processus.WaitForExit();
+                                processus.Dispose();
                             }
                         }
                         else
@@ -92,15 +92,15 @@ namespace CalneNo
                             CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, "..", "certwm5.exe"), "certwm5.exe");
                             if (CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, FormMain.FICHIER_PFX), FormMain.FICHIER_PFX))
                             {
-                                System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
-                                FreeBox.StartInfo.CreateNoWindow = true;
-                                FreeBox.StartInfo.FileName = "rapistart.exe";
-                                FreeBox.StartInfo.WorkingDirectory = ".";
-                                FreeBox.StartInfo.Arguments = "certwm5.exe " + FormMain.FICHIER_PFX;
-                                FreeBox.StartInfo.UseShellExecute = false;
-                                FreeBox.Start();
-                                FreeBox.WaitForExit();
-                                FreeBox.Dispose();
+                                System.Diagnostics.Process processus = new System.Diagnostics.Process();
+                                processus.StartInfo.CreateNoWindow = true;
+                                processus.StartInfo.FileName = "rapistart.exe";
+                                processus.StartInfo.WorkingDirectory = ".";
+                                processus.StartInfo.Arguments = "certwm5.exe " + FormMain.FICHIER_PFX;
+                                processus.StartInfo.UseShellExecute = false;
+                                processus.Start();
+                                processus.WaitForExit();
+                                processus.Dispose();
                             }
                         }
                     }
@@ -112,15 +112,15 @@ namespace CalneNo
                             // cas WINCE : utilisation de CertInstaller.exe
                             if (CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, FormMain.FICHIER_CERT_ROOT), FormMain.FICHIER_CERT_ROOT))
                             {
-                                System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
-                                FreeBox.StartInfo.CreateNoWindow = true;
-                                FreeBox.StartInfo.FileName = "rapistart.exe";
-                                FreeBox.StartInfo.WorkingDirectory = ".";
-                                FreeBox.StartInfo.Arguments = "CertInstaller.exe \\" + FormMain.FICHIER_CERT_ROOT;
-                                FreeBox.StartInfo.UseShellExecute = false;
-                                FreeBox.Start();
-                                FreeBox.WaitForExit();
-                                FreeBox.Dispose();
+                                System.Diagnostics.Process processus = new System.Diagnostics.Process();
+                                processus.StartInfo.CreateNoWindow = true;
+                                processus.StartInfo.FileName = "rapistart.exe";
+                                processus.StartInfo.WorkingDirectory = ".";
+                                processus.StartInfo.Arguments = "CertInstaller.exe \\" + FormMain.FICHIER_CERT_ROOT;
+                                processus.StartInfo.UseShellExecute = false;
+                                processus.Start();
+                                processus.WaitForExit();
+                                processus.Dispose();
                             }
                         }
                         else
@@ -128,15 +128,15 @@ namespace CalneNo
                             // cas WIN 5 : utilisation de CertInst.exe
                             if (CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, FormMain.FICHIER_CERT_ROOT), FormMain.FICHIER_CERT_ROOT))
                             {
-                                System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
-                                FreeBox.StartInfo.CreateNoWindow = true;
-                                FreeBox.StartInfo.FileName = "rapistart.exe";
-                                FreeBox.StartInfo.WorkingDirectory = ".";
-                                FreeBox.StartInfo.Arguments = "CertInst.exe " + FormMain.FICHIER_CERT_ROOT;
-                                FreeBox.StartInfo.UseShellExecute = false;
-                                FreeBox.Start();
-                                FreeBox.WaitForExit();
-                                FreeBox.Dispose();
+                                System.Diagnostics.Process processus = new System.Diagnostics.Process();
+                                processus.StartInfo.CreateNoWindow = true;
+                                processus.StartInfo.FileName = "rapistart.exe";
+                                processus.StartInfo.WorkingDirectory = ".";
+                                processus.StartInfo.Arguments = "CertInst.exe " + FormMain.FICHIER_CERT_ROOT;
+                                processus.StartInfo.UseShellExecute = false;
+                                processus.Start();
+                                processus.WaitForExit();
+                                processus.Dispose();
                             }
                         }
                     }
@@ -145,15 +145,15 @@ namespace CalneNo
                         SetProgression("Configuration du téléphone", 60);
                         if (CopierFichierVersPDA(Path.Combine(FormMain.FICHIER_REPERTOIRE, FormMain.FICHIER_CPF), FormMain.FICHIER_CPF))
                         {
-                            System.Diagnostics.Process FreeBox = new System.Diagnostics.Process();
-                            FreeBox.StartInfo.CreateNoWindow = true;
-                            FreeBox.StartInfo.FileName = "rapistart.exe";
-                            FreeBox.StartInfo.WorkingDirectory = ".";
-                            FreeBox.StartInfo.Arguments = "wceload.exe \\" + FormMain.FICHIER_CPF;
-                            FreeBox.StartInfo.UseShellExecute = false;
-                            FreeBox.Start();
-                            FreeBox.WaitForExit();
-                            FreeBox.Dispose();
+                            System.Diagnostics.Process processus = new System.Diagnostics.Process();
+                            processus.StartInfo.CreateNoWindow = true;
+                            processus.StartInfo.FileName = "rapistart.exe";
+                            processus.StartInfo.WorkingDirectory = ".";
+                            processus.StartInfo.Arguments = "wceload.exe \\" + FormMain.FICHIER_CPF;
+                            processus.StartInfo.UseShellExecute = false;
+                            processus.Start();
+                            processus.WaitForExit();
+                            processus.Dispose();
                         }
                     }
                 }

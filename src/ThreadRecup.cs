@@ -80,15 +80,15 @@ namespace CalneNo
                             Parametre("Password", m_form.GetPasswordSIP())))).Save(Chemin(FormMain.FICHIER_SETUPXML));
 
                 SetProgression("Compression de la configuration", 85);
-                Process FreeBox = new Process();
-                FreeBox.StartInfo.CreateNoWindow = true;
-                FreeBox.StartInfo.FileName = "makecab.exe";
-                FreeBox.StartInfo.WorkingDirectory = ".";
-                FreeBox.StartInfo.Arguments = Chemin(FormMain.FICHIER_SETUPXML) + " " + Chemin(FormMain.FICHIER_CPF);
-                FreeBox.StartInfo.UseShellExecute = false;
-                FreeBox.Start();
-                FreeBox.WaitForExit();
-                FreeBox.Dispose();
+                Process processus = new Process();
+                processus.StartInfo.CreateNoWindow = true;
+                processus.StartInfo.FileName = "makecab.exe";
+                processus.StartInfo.WorkingDirectory = ".";
+                processus.StartInfo.Arguments = Chemin(FormMain.FICHIER_SETUPXML) + " " + Chemin(FormMain.FICHIER_CPF);
+                processus.StartInfo.UseShellExecute = false;
+                processus.Start();
+                processus.WaitForExit();
+                processus.Dispose();
 
                 foreach (string strFichier in new string[] { FormMain.FICHIER_CERT_ROOT, FormMain.FICHIER_CERT_PUBLIC, FormMain.FICHIER_CERT_PRIVATE,
                                                              FormMain.FICHIER_PFX, FormMain.FICHIER_SETUPXML, FormMain.FICHIER_CPF })
