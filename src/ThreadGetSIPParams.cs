@@ -50,11 +50,11 @@ namespace CalneNo
                     // be read. A missing header gives null and throws on IndexOf, which leads to a
                     // retry.
                     requestLogin.AllowAutoRedirect = false;
-                    string myvalue = "login=" + Uri.EscapeDataString(m_form.GetNumero()) 
+                    string strLoginData = "login=" + Uri.EscapeDataString(m_form.GetNumero()) 
                                       + "&pass=" + Uri.EscapeDataString(m_form.GetPassword()) 
                                       + "&ok=login";
                     // Tout se passe au niveau du protocole HTTP : il faut envoyer les paramètres dans le bon format.
-                    byte[] loginBytes = new System.Text.ASCIIEncoding().GetBytes(myvalue);
+                    byte[] loginBytes = new ASCIIEncoding().GetBytes(strLoginData);
                     requestLogin.ContentLength = loginBytes.Length;
                     requestLogin.ContentType = "application/x-www-form-urlencoded";
                     Stream requestLoginStream = requestLogin.GetRequestStream();
@@ -63,7 +63,7 @@ namespace CalneNo
                     HttpWebResponse responseLogin = (HttpWebResponse)requestLogin.GetResponse();
                     strLocation = responseLogin.Headers.Get("Location");
                     // nécessaire sinon la connexion reste active et on ne peut plus envoyer la requete suivante ?!?!
-                    StreamReader sr11 = new StreamReader(responseLogin.GetResponseStream()); sr11.ReadToEnd(); sr11.Close();
+                    StreamReader srLogin = new StreamReader(responseLogin.GetResponseStream()); srLogin.ReadToEnd(); srLogin.Close();
                     if (strLocation.IndexOf("error=1") >= 0)
                     {
                         throw new Exception("Mauvais login ou mot de passe");
@@ -79,10 +79,10 @@ namespace CalneNo
                     requestGetSipParams.AllowAutoRedirect = false;
                     requestGetSipParams.ContentType = "application/x-www-form-urlencoded";
                     //2°requête :
-                    HttpWebResponse responseADSLRouter = (HttpWebResponse)requestGetSipParams.GetResponse();
-                    Stream receiveStream = responseADSLRouter.GetResponseStream();
+                    HttpWebResponse responseGetSipParams = (HttpWebResponse)requestGetSipParams.GetResponse();
+                    Stream receiveStream = responseGetSipParams.GetResponseStream();
                     StreamReader readStream = new StreamReader(receiveStream, Encoding.GetEncoding(850));
-                    string strResponse = readStream.ReadToEnd(); readStream.Close(); receiveStream.Close(); responseADSLRouter.Close();
+                    string strResponse = readStream.ReadToEnd(); readStream.Close(); receiveStream.Close(); responseGetSipParams.Close();
                     //findind the printable phone number : 
                     //<dd><span class="value red">N°NGN : +33999999999&nbsp;</span></dd>
                     int i = strResponse.IndexOf("<span class=\"value red\">"); int j = strResponse.IndexOf("</span>", i);
@@ -100,8 +100,8 @@ namespace CalneNo
                     // The order and types must match delegSetParamsSIP's parameters: the number
                     // string, a bool for the switch being on, and an int that is 1 when the mode
                     // radio is checked.
-                    object[] myobjs = { strPhoneNumber, strSIP.Contains("class=\"on") , strNomade.Contains("checked") ? 1 : 0 };
-                    m_form.Invoke(m_form.delegSetParamsSIP, myobjs);
+                    object[] sipParams = { strPhoneNumber, strSIP.Contains("class=\"on") , strNomade.Contains("checked") ? 1 : 0 };
+                    m_form.Invoke(m_form.delegSetParamsSIP, sipParams);
                     break;
                 }
                 catch (Exception )
