@@ -99,7 +99,7 @@ namespace CalneNo
 			
 			// m_ShellView is still zero here; the working call is the one made after each
 			// navigation.
-			SendMessage(m_ShellView, WM_COMMAND, (IntPtr)SHVIEW_REPORT, (IntPtr)0);
+			SendMessage(m_ShellView, WM_COMMAND, (IntPtr)SHVIEW_REPORT, IntPtr.Zero);
 		}
 		
 		/// <summary>
@@ -240,8 +240,7 @@ namespace CalneNo
 			String strResultat = "";
 			try
 			{
-				string strTel = Settings.Default.loginSIP;
-				strResultat = strTel;
+				strResultat = Settings.Default.loginSIP;
 			}
 			catch (Exception ex)
 			{
@@ -313,7 +312,7 @@ namespace CalneNo
 			
 			if (m_ShellView != IntPtr.Zero)
 			{
-				SendMessage(m_ShellView, WM_COMMAND, (IntPtr)SHVIEW_REPORT, (IntPtr)0);
+				SendMessage(m_ShellView, WM_COMMAND, (IntPtr)SHVIEW_REPORT, IntPtr.Zero);
 			}
 		}
 		
@@ -398,13 +397,12 @@ namespace CalneNo
 		}
 		private static int HexValue(char c)
 		{
-			int x = (int)c;
-			if (x >= (int)'0' && x <= (int)'9')
-				return x - (int)'0';
-			if (x >= (int)'a' && x <= (int)'f')
-				return x - (int)'a' + 10;
-			if (x >= (int)'A' && x <= (int)'F')
-				return x - (int)'A' + 10;
+			if (c >= '0' && c <= '9')
+				return c - '0';
+			if (c >= 'a' && c <= 'f')
+				return c - 'a' + 10;
+			if (c >= 'A' && c <= 'F')
+				return c - 'A' + 10;
 			throw new ArgumentException("Not a hexadecimal digit.");
 		}
 		#endregion
@@ -549,8 +547,7 @@ namespace CalneNo
 			
 			try
 			{
-				string     urlPremier=URIPremierAuth;
-				HttpWebRequest WReqPremierAuth = (HttpWebRequest)WebRequest.Create(urlPremier);
+				HttpWebRequest WReqPremierAuth = (HttpWebRequest)WebRequest.Create(URIPremierAuth);
 
 				// Construit le POST pour s'authentifier
 				WReqPremierAuth.Method = "POST";
